@@ -4,6 +4,8 @@ using UnityEngine;
 [Serializable]
 public partial class destroyItSelf : MonoBehaviour
 {
+    public float destroyTime;
+
     public virtual void Awake()
     {
         destroyTime = Time.time + 2;

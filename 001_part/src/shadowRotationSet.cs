@@ -4,6 +4,8 @@ using UnityEngine;
 [Serializable]
 public partial class shadowRotationSet : MonoBehaviour
 {
+    public Quaternion rot;
+
     public virtual void Start()
     {
         rot = transform.rotation;
