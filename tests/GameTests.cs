@@ -24,13 +24,14 @@ public class GameTests {
     [Fact]
     public void FlickThrowsOnce() {
         Flick(5, 100);
+        Flick(60);
         Assert.False(gm.isBallThrown);
         Flick(5);
         Flick(5);
         var rb = gm.ball.rigidbody;
         Assert.True(rb.useGravity);
         Assert.Equal(1, gm.hits);
-        Assert.Equal(1080, rb.force.z, 1);
+        Assert.Equal(18 / (5 / 60f), rb.force.z, 1);
         Assert.Equal(430f / 1920 * 800, rb.force.y, 3);
         Assert.InRange(rb.torque.x, 5, 49);
         Assert.Equal(-10, camera.position.z, 4);

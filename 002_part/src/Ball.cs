@@ -61,13 +61,11 @@ public class Ball : MonoBehaviour {
                 if( Input.GetTouch( 0 ).phase == TouchPhase.Moved )
                 {
                     debugLog += "Touch Moved\n";
-                    // This is refreshed on every Moved event, so flickTime runs from the last move
-                    // to release, not from first contact.
-                    touchStatTime = Time.time;
                     if( getStartPos == true )
                     {
                         // Only the first Moved position after touching the ball is kept as the
                         // swipe start.
+                        touchStatTime = Time.time;
                         startPos = Input.GetTouch( 0 ).position;
                         getStartPos = false;
                     }
