@@ -193,9 +193,12 @@ public static class Physics {
         float best = float.MaxValue;
         foreach(var c in Object.Active<Collider>()) {
             var l = c.transform.position - ray.origin;
-            float t = Vector3.Dot(l, ray.direction), d2 = c.radius * c.radius - Vector3.Dot(l, l) + t * t;
-            if(c.enabled && t > 0 && d2 >= 0 && t - MathF.Sqrt(d2) < best) {
-                best = t - MathF.Sqrt(d2);
+            float t = Vector3.Dot(l, ray.direction), halfChord2 = c.radius * c.radius - Vector3.Dot(l, l) + t * t;
+            if(!c.enabled || t <= 0 || halfChord2 < 0)
+                continue;
+            float near = t - MathF.Sqrt(halfChord2);
+            if(near < best) {
+                best = near;
                 hit.transform = c.transform;
             }
         }
