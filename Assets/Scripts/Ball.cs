@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class Ball : MonoBehaviour {
 
-    float touchStatTime;
+    float touchStartTime;
     float touchEndTime;
     float flickTime;
     Vector2 startPos;
@@ -25,7 +25,7 @@ public class Ball : MonoBehaviour {
     bool ballOnPos = false;
     bool isBallTouched = false;
     GameManager _GM;
-    bool isCollidedEvn = false;
+    bool isCollidedEnv = false;
 	
 	void Start () {
         _GM = GameObject.Find("GameManager").GetComponent< GameManager >();
@@ -65,7 +65,7 @@ public class Ball : MonoBehaviour {
                     {
                         // Only the first Moved position after touching the ball is kept as the
                         // swipe start.
-                        touchStatTime = Time.time;
+                        touchStartTime = Time.time;
                         startPos = Input.GetTouch( 0 ).position;
                         getStartPos = false;
                     }
@@ -77,7 +77,7 @@ public class Ball : MonoBehaviour {
                 if( Input.GetTouch( 0 ).phase == TouchPhase.Ended )
                 {
                     touchEndTime = Time.time;
-                    flickTime = touchEndTime - touchStatTime;
+                    flickTime = touchEndTime - touchStartTime;
                     endPos = Input.GetTouch( 0 ).position;
                     touchTrack = false;
 
@@ -124,23 +124,23 @@ public class Ball : MonoBehaviour {
         // The ball resets after 10 s unless scenery contact shortens this.
         throwTime = Time.time + 10f;
         _GM.hits++;
-        isCollidedEvn = false;
+        isCollidedEnv = false;
     }
 
     void OnCollisionEnter( Collision collision )
     {
         if( collision.transform.tag == "Env" )
         {
-            if( _GM.goalIsDone == false && isCollidedEvn == false )
+            if( _GM.goalIsDone == false && isCollidedEnv == false )
             {
                 _GM.deactivateGoalColliders();
                 _GM.goalMissed();
             }
 
             // Only the first scenery hit counts a miss and cuts the timeout to 1 s.
-            if( isCollidedEvn == false )
+            if( isCollidedEnv == false )
             {
-                isCollidedEvn = true;
+                isCollidedEnv = true;
                 throwTime = Time.time + 1.0f;
             }
         }
