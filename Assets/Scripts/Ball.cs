@@ -44,7 +44,7 @@ public class Ball : MonoBehaviour {
                     ray = Camera.main.ScreenPointToRay( currentTouchPoint );
                     if( Physics.Raycast( ray, out hit ) )
                     {
-                        debugLog += "Raycast Hitted: " + hit.transform.name.ToString() + "\n";
+                        debugLog += "Raycast Hitted: " + hit.transform.name + "\n";
                         if( hit.transform.tag == "Ball" )
                         {
                             debugLog += "Hitted Ball\n";

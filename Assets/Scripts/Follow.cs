@@ -14,7 +14,7 @@ public class Follow : MonoBehaviour {
 	/// </summary>
 	void LateUpdate (){
 		// With no target the camera stays where it is.
-		if (!(bool)target){
+		if (!target){
 			return;
 		}
 		var wantedRotationAngle = target.eulerAngles.y;
